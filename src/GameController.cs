@@ -106,6 +106,7 @@ public class GameController : MonoSingleton<GameController>
 
 		mode = Mode.Normal;
 		MonoSingleton<EnemyCarGenerator>.Instance.StartSpawning();
+		MonoSingleton<TrackSidesGenerator>.Instance.StartSpawning();
 	}
 
 	internal void OnCarCrash( Vector3 pos )

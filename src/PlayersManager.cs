@@ -63,7 +63,7 @@ public class PlayersManager : MonoSingleton<PlayersManager>
 			tk2dSpriteAnimation[] spriteAnims = GetSpriteAnims(playerIndex);
 			enemyCarPrefabs[i].UpdateSkin(opponentsTeams[i], spriteAnims, false);
 		}
-		List<PoolDetector> allObjects = playersCollection.GetAllObjects();
+		List<PoolDetector> allObjects = new List<PoolDetector>(playersCollection.GetAllObjects());
 		foreach (PoolDetector item in allObjects)
 		{
 			EnemyCar component = item.GetComponent<EnemyCar>();

@@ -1,0 +1,117 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Does the engine's part for the game: loads its scenes, runs 1/60 s frames and turns commands into
+/// taps, and reports what is on screen.
+/// </summary>
+public static class Launcher
+{
+	public const float FRAME_SECONDS = 1f / 60f;
+
+	/// <summary>
+	/// Loads scene 0, which loads the game's scene, and runs until the game has started.
+	/// </summary>
+	public static void Start()
+	{
+		EngineHost.RegisterScene(0, GameScene.BuildLoader);
+		EngineHost.RegisterScene(1, GameScene.BuildGame);
+		Application.LoadLevel(0);
+		while (Application.loadedLevel != 1)
+		{
+			EngineHost.Frame(FRAME_SECONDS);
+		}
+		EngineHost.Frame(FRAME_SECONDS);
+	}
+
+	/// <summary>
+	/// Runs one command: tap NAME, wait SECONDS, background, foreground or quit. Returns what it
+	/// printed, the status line last.
+	/// </summary>
+	public static string Execute(string command)
+	{
+		string[] words = command.Trim().Split(new char[] { ' ' }, 2);
+		string argument = words.Length > 1 ? words[1].Trim() : "";
+		switch (words[0])
+		{
+			case "tap":
+				tk2dUIItem item = FindOnScreen(argument);
+				if (item == null)
+				{
+					return argument + " is not on screen\n" + Status();
+				}
+				item.SimulateClick();
+				break;
+			case "wait":
+				for (int frames = Mathf.RoundToInt(float.Parse(argument, System.Globalization.CultureInfo.InvariantCulture) / FRAME_SECONDS); frames > 0; frames--)
+				{
+					EngineHost.Frame(FRAME_SECONDS);
+				}
+				break;
+			case "background":
+			case "foreground":
+				EngineHost.SendApplicationPause(words[0] == "background");
+				break;
+			case "quit":
+				EngineHost.Quit();
+				break;
+			default:
+				return "Commands: tap NAME, wait SECONDS, background, foreground, quit\n" + Status();
+		}
+		return Status();
+	}
+
+	/// <summary>
+	/// Game time, mode, score, best, player lane, open dialogs, labels on screen, opponents on the field.
+	/// </summary>
+	public static string Status()
+	{
+		GameController game = MonoSingleton<GameController>.Instance;
+		return string.Format("time {0:F2} | mode {1} | score {2} | best {3} | lane {4} | dialogs [{5}] | labels [{6}] | opponents {7}",
+			Time.time, game.mode, game.score, PlayerPrefs.GetInt("LocalRecord", 0), MonoSingleton<PlayerCar>.Instance.targetLaneIndex,
+			string.Join(", ", Names(OnScreen<Dialog>())), string.Join(", ", Texts(OnScreen<Label>())), OnScreen<EnemyCar>().Count);
+	}
+
+	public static List<T> OnScreen<T>() where T : Component
+	{
+		List<T> result = new List<T>();
+		foreach (Object found in Resources.FindObjectsOfTypeAll(typeof(T)))
+		{
+			if (((T)found).gameObject.activeInHierarchy)
+			{
+				result.Add((T)found);
+			}
+		}
+		return result;
+	}
+
+	private static tk2dUIItem FindOnScreen(string name)
+	{
+		foreach (tk2dUIItem item in OnScreen<tk2dUIItem>())
+		{
+			if (item.name == name)
+			{
+				return item;
+			}
+		}
+		return null;
+	}
+
+	private static List<string> Names(List<Dialog> dialogs)
+	{
+		return dialogs.ConvertAll(delegate(Dialog dialog) { return dialog.name; });
+	}
+
+	private static List<string> Texts(List<Label> labels)
+	{
+		List<string> texts = new List<string>();
+		foreach (Label label in labels)
+		{
+			if (!string.IsNullOrEmpty(label.text))
+			{
+				texts.Add(label.text);
+			}
+		}
+		return texts;
+	}
+}

@@ -1,0 +1,34 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// The start: runs the game, reading one command a line from standard input and printing a status
+/// line after each. An optional argument sets Random.seed, so that a run can be repeated.
+/// </summary>
+public static class Program
+{
+	public static void Main(string[] args)
+	{
+		if (args.Length > 0)
+		{
+			UnityEngine.Random.seed = int.Parse(args[0]);
+		}
+		Launcher.Start();
+		Console.WriteLine(Launcher.Status());
+		string line;
+		while ((line = Console.ReadLine()) != null)
+		{
+			if (line.Trim().Length == 0)
+			{
+				continue;
+			}
+			Console.WriteLine(Launcher.Execute(line));
+			if (line.Trim() == "quit")
+			{
+				return;
+			}
+		}
+		// The end of input quits too.
+		EngineHost.Quit();
+	}
+}
