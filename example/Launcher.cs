@@ -17,6 +17,7 @@ public static class Launcher
 		EngineHost.RegisterScene(0, GameScene.BuildLoader);
 		EngineHost.RegisterScene(1, GameScene.BuildGame);
 		Application.LoadLevel(0);
+		EngineHost.Frame(FRAME_SECONDS);
 		while (Application.loadedLevel != 1)
 		{
 			EngineHost.Frame(FRAME_SECONDS);
