@@ -21,11 +21,6 @@ namespace UnityEngine
 		}
 
 		public static Color white { get { return new Color(1f, 1f, 1f, 1f); } }
-
-		public override string ToString()
-		{
-			return string.Format("RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a);
-		}
 	}
 
 	public struct Bounds

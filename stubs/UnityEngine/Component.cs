@@ -61,11 +61,6 @@ namespace UnityEngine
 		{
 			return m_gameObject.GetComponentsInChildren<T>(includeInactive);
 		}
-
-		public void SendMessage(string methodName, object value)
-		{
-			m_gameObject.SendMessage(methodName, value);
-		}
 	}
 
 	public class Behaviour : Component

@@ -10,10 +10,6 @@ namespace UnityEngine
 		internal bool m_activeSelf = true;
 		private readonly Transform m_transform;
 
-		public GameObject() : this("New Game Object")
-		{
-		}
-
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -126,19 +122,9 @@ namespace UnityEngine
 			}
 		}
 
-		public void SendMessage(string methodName)
-		{
-			SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
-		}
-
 		public void SendMessage(string methodName, object value)
 		{
 			SendMessage(methodName, value, SendMessageOptions.RequireReceiver);
-		}
-
-		public void SendMessage(string methodName, SendMessageOptions options)
-		{
-			SendMessage(methodName, null, options);
 		}
 
 		/// <summary>
@@ -154,14 +140,12 @@ namespace UnityEngine
 			}
 		}
 
+		/// <summary>
+		/// SendMessage to this object and all its active children.
+		/// </summary>
 		public void BroadcastMessage(string methodName, SendMessageOptions options)
 		{
-			BroadcastMessage(methodName, null, options);
-		}
-
-		public void BroadcastMessage(string methodName, object value, SendMessageOptions options)
-		{
-			bool received = activeInHierarchy && EngineHost.Send(GetComponentsInChildren<Component>(), methodName, value);
+			bool received = activeInHierarchy && EngineHost.Send(GetComponentsInChildren<Component>(), methodName, null);
 			if (!received && options == SendMessageOptions.RequireReceiver)
 			{
 				Debug.LogError(string.Format("BroadcastMessage {0} has no receiver!", methodName));

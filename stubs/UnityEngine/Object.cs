@@ -37,16 +37,6 @@ namespace UnityEngine
 			return !(a == b);
 		}
 
-		public static implicit operator bool(Object obj)
-		{
-			return obj != null;
-		}
-
-		public override string ToString()
-		{
-			return name;
-		}
-
 		/// <summary>
 		/// Destroyed at the end of the frame: a GameObject with its children, or one component.
 		/// </summary>

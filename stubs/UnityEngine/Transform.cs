@@ -60,12 +60,6 @@ namespace UnityEngine
 			set { localRotation = Quaternion.Euler(value); }
 		}
 
-		public Vector3 eulerAngles
-		{
-			get { return rotation.eulerAngles; }
-			set { rotation = Quaternion.Euler(value); }
-		}
-
 		/// <summary>
 		/// The object's y axis in world space; setting it turns the object about the shortest arc.
 		/// </summary>
