@@ -142,6 +142,8 @@ public class JobTests
 		Assert.Equal("LevelEnd score:" + score + " record:True", lastEvent);
 		Assert.True(Ads.shown);
 		Assert.True(MonoSingleton<EffectsRegistry>.Instance.splashWhite.gameObject.activeSelf);
+		GameRun.Run("tap rate", "tap share");
+		Assert.Equal(new string[] { "ButtonRate", "ButtonShare" }, events.GetRange(events.Count - 2, 2));
 
 		GameRun.Run("tap restart");
 		GameRun.Run("wait 10");
