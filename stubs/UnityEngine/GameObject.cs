@@ -116,7 +116,7 @@ namespace UnityEngine
 				return;
 			}
 			result.AddRange(GetComponents<T>());
-			foreach (Transform child in m_transform.m_children.ToArray())
+			foreach (Transform child in m_transform.m_children)
 			{
 				child.gameObject.CollectInChildren(result, includeInactive);
 			}

@@ -45,12 +45,14 @@ namespace UnityEngine
 			EngineHost.QueueDestroy(obj);
 		}
 
+		/// <summary>
+		/// The first component of the type on an active object, in creation order.
+		/// </summary>
 		public static Object FindObjectOfType(Type type)
 		{
 			foreach (Object obj in EngineHost.AllObjects(type))
 			{
-				GameObject go = obj as GameObject ?? ((Component)obj).gameObject;
-				if (go.activeInHierarchy)
+				if (((Component)obj).gameObject.activeInHierarchy)
 				{
 					return obj;
 				}
