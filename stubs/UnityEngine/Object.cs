@@ -60,27 +60,24 @@ namespace UnityEngine
 			return null;
 		}
 
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-		{
-			Object copy = Instantiate(original);
-			Transform transform = copy is GameObject ? ((GameObject)copy).transform : ((Component)copy).transform;
-			transform.position = position;
-			transform.rotation = rotation;
-			return copy;
-		}
-
 		/// <summary>
 		/// Copies the hierarchy of a GameObject (or of a Component's GameObject, returning the copy's
-		/// component). The copy keeps the original's activeSelf, has no parent and wakes at once if active.
+		/// component) at the original's place. The copy keeps the original's activeSelf, has no parent
+		/// and wakes at once if active.
 		/// </summary>
 		public static Object Instantiate(Object original)
 		{
+			Transform transform = original is GameObject ? ((GameObject)original).transform : ((Component)original).transform;
+			return Instantiate(original, transform.position, transform.rotation);
+		}
+
+		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
+		{
 			GameObject source = original as GameObject ?? ((Component)original).gameObject;
 			Dictionary<Object, Object> map = new Dictionary<Object, Object>();
-			GameObject copy;
 			using (EngineHost.Defer())
 			{
-				copy = CopyHierarchy(source, null, map);
+				GameObject copy = CopyHierarchy(source, null, map);
 				copy.name = source.name + "(Clone)";
 				foreach (KeyValuePair<Object, Object> pair in map)
 				{
@@ -89,8 +86,8 @@ namespace UnityEngine
 						CopyFields(pair.Key, pair.Value, map);
 					}
 				}
-				copy.transform.localPosition = source.transform.position;
-				copy.transform.localRotation = source.transform.rotation;
+				copy.transform.localPosition = position;
+				copy.transform.localRotation = rotation;
 			}
 			return map[original];
 		}
