@@ -61,28 +61,29 @@ namespace UnityEngine
 		/// </summary>
 		internal static void Step(float dt)
 		{
-			List<Rigidbody2D> bodies = new List<Rigidbody2D>();
+			List<BoxCollider2D> boxes = new List<BoxCollider2D>();
 			foreach (Object obj in EngineHost.AllObjects(typeof(Rigidbody2D)))
 			{
 				Rigidbody2D body = (Rigidbody2D)obj;
 				if (body.gameObject.activeInHierarchy)
 				{
 					body.Step(dt);
-					if (body.GetComponent<BoxCollider2D>() != null)
+					BoxCollider2D box = body.GetComponent<BoxCollider2D>();
+					if (box != null)
 					{
-						bodies.Add(body);
+						boxes.Add(box);
 					}
 				}
 			}
 			HashSet<long> touching = new HashSet<long>();
-			for (int i = 0; i < bodies.Count; i++)
+			for (int i = 0; i < boxes.Count; i++)
 			{
-				for (int j = i + 1; j < bodies.Count; j++)
+				for (int j = i + 1; j < boxes.Count; j++)
 				{
-					Vector3 a = bodies[i].transform.position;
-					Vector3 b = bodies[j].transform.position;
-					Vector2 sizeA = bodies[i].GetComponent<BoxCollider2D>().size;
-					Vector2 sizeB = bodies[j].GetComponent<BoxCollider2D>().size;
+					Vector3 a = boxes[i].transform.position;
+					Vector3 b = boxes[j].transform.position;
+					Vector2 sizeA = boxes[i].size;
+					Vector2 sizeB = boxes[j].size;
 					float left = Mathf.Max(a.x - sizeA.x / 2f, b.x - sizeB.x / 2f);
 					float right = Mathf.Min(a.x + sizeA.x / 2f, b.x + sizeB.x / 2f);
 					float bottom = Mathf.Max(a.y - sizeA.y / 2f, b.y - sizeB.y / 2f);
@@ -91,13 +92,13 @@ namespace UnityEngine
 					{
 						continue;
 					}
-					long pair = (long)bodies[i].GetInstanceID() << 32 | (uint)bodies[j].GetInstanceID();
+					long pair = (long)boxes[i].GetInstanceID() << 32 | (uint)boxes[j].GetInstanceID();
 					touching.Add(pair);
 					if (!s_touching.Contains(pair))
 					{
 						ContactPoint2D[] contacts = { new ContactPoint2D { point = new Vector2((left + right) / 2f, (bottom + top) / 2f) } };
-						Collide(bodies[i].gameObject, bodies[j].gameObject, contacts);
-						Collide(bodies[j].gameObject, bodies[i].gameObject, contacts);
+						Collide(boxes[i].gameObject, boxes[j].gameObject, contacts);
+						Collide(boxes[j].gameObject, boxes[i].gameObject, contacts);
 					}
 				}
 			}
