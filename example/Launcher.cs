@@ -8,12 +8,19 @@ using UnityEngine;
 public static class Launcher
 {
 	public const float FRAME_SECONDS = 1f / 60f;
+	private const string USAGE = "Commands: tap NAME, wait SECONDS, background, foreground, quit\n";
+
+	/// <summary>
+	/// The player runs no frames for an app in the background.
+	/// </summary>
+	private static bool s_inBackground;
 
 	/// <summary>
 	/// Loads scene 0, which loads the game's scene, and runs until the game has started.
 	/// </summary>
 	public static void Start()
 	{
+		s_inBackground = false;
 		EngineHost.RegisterScene(0, GameScene.BuildLoader);
 		EngineHost.RegisterScene(1, GameScene.BuildGame);
 		Application.LoadLevel(0);
@@ -44,33 +51,40 @@ public static class Launcher
 				item.SimulateClick();
 				break;
 			case "wait":
-				for (int frames = Mathf.RoundToInt(float.Parse(argument, System.Globalization.CultureInfo.InvariantCulture) / FRAME_SECONDS); frames > 0; frames--)
+				float seconds;
+				if (!float.TryParse(argument, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out seconds))
+				{
+					return USAGE + Status();
+				}
+				for (int frames = s_inBackground ? 0 : Mathf.RoundToInt(seconds / FRAME_SECONDS); frames > 0; frames--)
 				{
 					EngineHost.Frame(FRAME_SECONDS);
 				}
 				break;
 			case "background":
 			case "foreground":
-				EngineHost.SendApplicationPause(words[0] == "background");
+				s_inBackground = words[0] == "background";
+				EngineHost.SendApplicationPause(s_inBackground);
 				break;
 			case "quit":
 				EngineHost.Quit();
 				break;
 			default:
-				return "Commands: tap NAME, wait SECONDS, background, foreground, quit\n" + Status();
+				return USAGE + Status();
 		}
 		return Status();
 	}
 
 	/// <summary>
-	/// Game time, mode, score, best, player lane, open dialogs, labels on screen, opponents on the field.
+	/// Game time, mode, score, best, player lane, open dialogs, labels on screen, and each opponent on
+	/// the field as lane:metres ahead of the player, nearest ahead first, then those behind.
 	/// </summary>
 	public static string Status()
 	{
 		GameController game = MonoSingleton<GameController>.Instance;
-		return string.Format("time {0:F2} | mode {1} | score {2} | best {3} | lane {4} | dialogs [{5}] | labels [{6}] | opponents {7}",
+		return string.Format("time {0:F2} | mode {1} | score {2} | best {3} | lane {4} | dialogs [{5}] | labels [{6}] | opponents [{7}]",
 			Time.time, game.mode, game.score, PlayerPrefs.GetInt("LocalRecord", 0), MonoSingleton<PlayerCar>.Instance.targetLaneIndex,
-			string.Join(", ", Names(OnScreen<Dialog>())), string.Join(", ", Texts(OnScreen<Label>())), OnScreen<EnemyCar>().Count);
+			string.Join(", ", Names(OnScreen<Dialog>())), string.Join(", ", Texts(OnScreen<Label>())), string.Join(", ", Opponents()));
 	}
 
 	public static List<T> OnScreen<T>() where T : Component
@@ -96,6 +110,32 @@ public static class Launcher
 			}
 		}
 		return null;
+	}
+
+	private static List<string> Opponents()
+	{
+		LevelSettings lanes = MonoSingleton<LevelSettings>.Instance;
+		float playerY = MonoSingleton<PlayerCar>.Instance.cachedTransform.position.y;
+		List<EnemyCar> cars = OnScreen<EnemyCar>();
+		cars.Sort(delegate(EnemyCar a, EnemyCar b)
+		{
+			float aheadA = a.cachedTransform.position.y - playerY;
+			float aheadB = b.cachedTransform.position.y - playerY;
+			return aheadA >= 0f && aheadB < 0f ? -1 : aheadA < 0f && aheadB >= 0f ? 1 : Mathf.Abs(aheadA).CompareTo(Mathf.Abs(aheadB));
+		});
+		return cars.ConvertAll(delegate(EnemyCar car)
+		{
+			Vector3 position = car.cachedTransform.position;
+			int nearest = 0;
+			for (int lane = 1; lane < LevelSettings.LANES_COUNT; lane++)
+			{
+				if (Mathf.Abs(position.x - lanes.LaneOffset(lane)) < Mathf.Abs(position.x - lanes.LaneOffset(nearest)))
+				{
+					nearest = lane;
+				}
+			}
+			return string.Format("{0}:{1:+0.00;-0.00}", nearest, position.y - playerY);
+		});
 	}
 
 	private static List<string> Names(List<Dialog> dialogs)

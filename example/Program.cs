@@ -11,7 +11,14 @@ public static class Program
 	{
 		if (args.Length > 0)
 		{
-			UnityEngine.Random.seed = int.Parse(args[0]);
+			int seed;
+			if (!int.TryParse(args[0], out seed))
+			{
+				Console.Error.WriteLine("Usage: Example [SEED], SEED a whole number for Random.seed");
+				Environment.ExitCode = 2;
+				return;
+			}
+			UnityEngine.Random.seed = seed;
 		}
 		Launcher.Start();
 		Console.WriteLine(Launcher.Status());

@@ -58,12 +58,14 @@ public class GameOverDialog : Dialog
 
 	private void OnRestartButtonClick()
 	{
+		MonoSingleton<AudioPlayer>.Instance.PlayButtonSfx();
 		Hide();
 		MonoSingleton<GameController>.Instance.Restart();
 	}
 
 	private void OnMenuButtonClick()
 	{
+		MonoSingleton<AudioPlayer>.Instance.PlayButtonSfx();
 		Hide();
 		MonoSingleton<GameController>.Instance.ShowMenu();
 		MonoSingleton<DialogsRegistry>.Instance.logoDialog.Show();
@@ -71,6 +73,7 @@ public class GameOverDialog : Dialog
 
 	private void OnScoreButtonClick()
 	{
+		MonoSingleton<AudioPlayer>.Instance.PlayButtonSfx();
 		MonoSingleton<Analytics>.Instance.OnScoreButtonPress();
 		MonoSingleton<GameStatistics>.Instance.ShowLeaderboardUI();
 	}

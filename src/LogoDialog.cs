@@ -10,6 +10,7 @@ public class LogoDialog : Dialog
 	/// </summary>
 	private void OnPlayButtonClick()
 	{
+		MonoSingleton<AudioPlayer>.Instance.PlayButtonSfx();
 		Hide();
 		MonoSingleton<PlayerCar>.Instance.ball.PassToPlayer();
 	}

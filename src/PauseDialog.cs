@@ -4,6 +4,7 @@ public class PauseDialog : Dialog
 {
 	private void OnResumeButtonClick()
 	{
+		MonoSingleton<AudioPlayer>.Instance.PlayButtonSfx();
 		Hide();
 		MonoSingleton<GameController>.Instance.OnUnpause();
 	}

@@ -42,6 +42,7 @@ public class TeamSelectDialog : Dialog
 	/// </summary>
 	private void OnTeamIconClick(tk2dUIItem item)
 	{
+		MonoSingleton<AudioPlayer>.Instance.PlayButtonSfx();
 		TeamsManager.ETeams team = item.GetComponent<TeamIcon>().team;
 		SetMainPlayer(team);
 		PlayerPrefs.SetInt("PlayerTeam", (int)team);
@@ -49,6 +50,7 @@ public class TeamSelectDialog : Dialog
 
 	private void OnCloseButtonClick()
 	{
+		MonoSingleton<AudioPlayer>.Instance.PlayButtonSfx();
 		Hide();
 		MonoSingleton<DialogsRegistry>.Instance.logoDialog.Show();
 	}

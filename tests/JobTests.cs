@@ -24,6 +24,7 @@ public class JobTests
 		Assert.Contains("mode NotStarted", Launcher.Status());
 		Assert.Contains("dialogs [TeamSelect]", Launcher.Status());
 		Assert.Contains("close is not on screen", GameRun.Run("tap close", "tap close"));
+		Assert.StartsWith("Commands:", GameRun.Run("wait 1x"));
 		Assert.Contains("dialogs [Logo]", Launcher.Status());
 		EngineHost.Quit();
 
@@ -77,7 +78,7 @@ public class JobTests
 	public void OpponentsComeAndTheScoreRisesAsTheyPass()
 	{
 		GameRun.StartMatch(2);
-		Assert.True(Launcher.OnScreen<EnemyCar>().Count > 0);
+		Assert.Matches(@"opponents \[[0-2]:\+\d+\.\d\d(, [0-2]:[+-]\d+\.\d\d)*\]$", Launcher.Status());
 		GameRun.Drive(5f);
 		Assert.Equal(GameController.Mode.Normal, GameRun.game.mode);
 		Assert.True(GameRun.game.score > 0);
@@ -161,7 +162,8 @@ public class JobTests
 		string status = GameRun.Run("tap restart");
 		Assert.Contains("mode Normal | score 0 | best", status);
 		Assert.Contains("lane 1 | dialogs [Hud]", status);
-		Assert.Contains("opponents 0", status);
+		Assert.Contains("opponents []", status);
+		Assert.Contains(Launcher.OnScreen<AudioSource>(), delegate(AudioSource source) { return source.isPlaying && source.clip.name == "Button"; });
 		Assert.Equal(-0.7f, GameRun.player.cachedTransform.position.y, 3);
 		Assert.Equal(0f, GameRun.player.cachedTransform.position.x, 3);
 
@@ -176,7 +178,9 @@ public class JobTests
 	public void PauseAndBackgroundStopTimeUntilResume()
 	{
 		GameRun.Launch(1, true);
-		GameRun.Run("background", "foreground");
+		float time = Time.time;
+		GameRun.Run("background", "wait 1", "foreground");
+		Assert.Equal(time, Time.time);
 		Assert.Equal(1f, Time.timeScale);
 		GameRun.Run("tap close", "tap play", "wait 1.5");
 
