@@ -93,7 +93,7 @@ public class EnemyCarGenerator : MonoSingleton<EnemyCarGenerator> {
         // between cars in a lane.
         m_carSizeMeters = 0;
         for (int i=0; i<m_enemyCarPrefabs.Length; i++) {
-            float currentSize = m_enemyCarPrefabs[0].GetSpriteSizeMeters();
+            float currentSize = m_enemyCarPrefabs[i].GetSpriteSizeMeters();
             
             if (currentSize > m_carSizeMeters) {
                 m_carSizeMeters = currentSize;
@@ -204,12 +204,6 @@ public class EnemyCarGenerator : MonoSingleton<EnemyCarGenerator> {
     public void SpawnOneOrMoreYRange(int lane, float minY, float maxY) {
         if (minY > maxY) {
             return;
-        }
-        // When topY is not positive, the bounds are swapped.
-        if (MonoSingleton<GameCameraInfo>.Instance.topY <= 0) {
-            float t = minY;
-            minY = maxY;
-            maxY = t;
         }
         // The first car goes in the lower half of the range, and the second starts at least one
         // car size above it.

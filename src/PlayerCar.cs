@@ -177,7 +177,7 @@ public class PlayerCar : MonoSingleton<PlayerCar>
 	{
 		if (posX < targetX)
 		{
-			posX += m_shiftSpeed * Time.smoothDeltaTime;
+			posX += m_shiftSpeed * Time.fixedDeltaTime;
 		}
 		if (posX >= targetX)
 		{

@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Reflection;
+using UnityEngine;
 using Xunit;
 
 public class SpawnerGeneratorTests
@@ -72,5 +73,23 @@ public class SpawnerGeneratorTests
 		// After a centre ending the mirroring is drawn anew; the filler comes half the time.
 		Assert.InRange(centreFlips, 1, centreEndings - 1);
 		Assert.InRange(fillers, 1, 299);
+	}
+
+	[Fact]
+	public void FillersSpawnTwoCarsALaneWithTheCameraTopAtZero()
+	{
+		GameRun.Launch(3, false);
+		GameCameraInfo camera = MonoSingleton<GameCameraInfo>.Instance;
+		camera.transform.position = new Vector3(0f, -camera.screenHalfHeightMeters, -10f);
+		PoolCollection cars = PoolManager.poolCollections[PoolManager.POOL_COLLECTION_CARS];
+		cars.DeactivateAll(true);
+		IEnumerator filler = new PatternEndingCenterSpawner(false, 1f).GenerateLevel(-1f);
+		filler.MoveNext();
+		int spawned = 0;
+		foreach (PoolDetector car in cars.GetAllObjects())
+		{
+			spawned += car.gameObject.activeSelf ? 1 : 0;
+		}
+		Assert.Equal(4, spawned);
 	}
 }
