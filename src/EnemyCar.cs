@@ -12,7 +12,7 @@ public class EnemyCar : MonoBehaviour {
     }
 
     [SerializeField]
-    private tk2dSpriteAnimator[] spriteAnimators = new tk2dSpriteAnimator[5];
+    private tk2dSpriteAnimator[] spriteAnimators = new tk2dSpriteAnimator[(int)PlayersManager.EPlayersParts.NumberOfParts];
 
     private PlayerCar playerCar;
 

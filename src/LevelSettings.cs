@@ -13,7 +13,7 @@ public class LevelSettings : MonoSingleton<LevelSettings>
 	/// <summary>
 	/// Lane offsets in meters, indexed 0 to 2 from left to right, with the middle lane at x = 0.
 	/// </summary>
-	private readonly float[] LANE_POS = new float[3];
+	private readonly float[] LANE_POS = new float[LANES_COUNT];
 
 	public float leftmostCarPos
 	{
@@ -45,7 +45,7 @@ public class LevelSettings : MonoSingleton<LevelSettings>
 			int nativeResolutionWidth = MonoSingleton<GameCameraInfo>.Instance.mainCamera.nativeResolutionWidth;
 			// In auto mode each lane is a third of the camera's native width, for example 720 / 3
 			// = 240 pixels.
-			m_manualLaneWidthPixels = nativeResolutionWidth / 3;
+			m_manualLaneWidthPixels = nativeResolutionWidth / LANES_COUNT;
 		}
 		float laneWidth = MonoSingleton<GameCameraInfo>.Instance.PixelsToMeters(m_manualLaneWidthPixels);
 		LANE_POS[1] = 0f;

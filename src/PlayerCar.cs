@@ -68,7 +68,7 @@ public class PlayerCar : MonoSingleton<PlayerCar>
 	public float levelStartPos_y;
 
 	[SerializeField]
-	private tk2dSpriteAnimator[] spriteAnimators = new tk2dSpriteAnimator[5];
+	private tk2dSpriteAnimator[] spriteAnimators = new tk2dSpriteAnimator[(int)PlayersManager.EPlayersParts.NumberOfParts];
 
 	public int targetLaneIndex
 	{
@@ -165,7 +165,7 @@ public class PlayerCar : MonoSingleton<PlayerCar>
 		m_targetX = MonoSingleton<LevelSettings>.Instance.LaneOffset(m_targetLaneIndex);
 		CalculateMovementForce();
 		ReverseMovement(false);
-		PlayOrStopAnimation(true, "RunningBackward");
+		PlayOrStopAnimation(true, BACKWARD_ANIMATION_NAME);
 		ball.OnReset();
 	}
 
@@ -190,7 +190,7 @@ public class PlayerCar : MonoSingleton<PlayerCar>
 		float posX = m_transform.position.x;
 		// Within 0.05 m of the target the car snaps to it, which avoids jitter around the lane
 		// center.
-		if (posX < m_targetX - 0.05f)
+		if (posX < m_targetX - m_movementEpsilon)
 		{
 			// The sideways tilt is set only while more than half a lane away from the target, and
 			// it is not cleared here.
@@ -200,7 +200,7 @@ public class PlayerCar : MonoSingleton<PlayerCar>
 			}
 			ProcessUpdateMoveRight(ref posX, m_targetX);
 		}
-		else if (posX > m_targetX + 0.05f)
+		else if (posX > m_targetX + m_movementEpsilon)
 		{
 			if (posX > m_targetX + MonoSingleton<LevelSettings>.Instance.laneWidthMeters / 2f)
 			{
@@ -235,7 +235,7 @@ public class PlayerCar : MonoSingleton<PlayerCar>
 			ProcessLeftRightMovement();
 			// The force acts at the front end, half of CAR_LENGTH (0.31 / 2) ahead of the pivot in
 			// local space.
-			Vector2 forcePosition = new Vector2(0f, 0.31f / 2f);
+			Vector2 forcePosition = new Vector2(0f, CAR_LENGTH / 2f);
 			forcePosition = (Vector2)m_transform.TransformPoint(forcePosition);
 			m_rigidbody.AddForceAtPosition(m_force, forcePosition);
 		}
@@ -286,10 +286,9 @@ public class PlayerCar : MonoSingleton<PlayerCar>
 			{
 				m_mode = Mode.Crash;
 				MuteEngineAudio();
-				// MASS_MULTIPLIER: three times the start mass.
-				m_rigidbody.mass = initialMass * 3f;
+				m_rigidbody.mass = initialMass * MASS_MULTIPLIER;
 				// Stopping leaves each part on frame 1 as a still pose.
-				PlayOrStopAnimation(false, "RunningForward");
+				PlayOrStopAnimation(false, FORWARD_ANIMATION_NAME);
 				MonoSingleton<GameController>.Instance.OnPlayerCarCrash();
 			}
 		}
@@ -332,7 +331,7 @@ public class PlayerCar : MonoSingleton<PlayerCar>
 					spriteAnimators[i].gameObject.SetActive(true);
 				}
 				spriteAnimators[i].Library = anim;
-				spriteAnimators[i].Play("RunningBackward");
+				spriteAnimators[i].Play(BACKWARD_ANIMATION_NAME);
 			}
 			else
 			{
@@ -378,12 +377,12 @@ public class PlayerCar : MonoSingleton<PlayerCar>
 		{
 			if (animator.gameObject.activeSelf)
 			{
-				animator.Play("RunningForward");
+				animator.Play(FORWARD_ANIMATION_NAME);
 			}
 		}
 		if (shadow.spriteAnimator.gameObject.activeSelf)
 		{
-			shadow.spriteAnimator.Play("RunningForward");
+			shadow.spriteAnimator.Play(FORWARD_ANIMATION_NAME);
 		}
 	}
 }

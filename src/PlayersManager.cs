@@ -31,7 +31,7 @@ public class PlayersManager : MonoSingleton<PlayersManager>
 	private PoolCollection playersCollection;
 
 	[SerializeField]
-	private Player[] players = new Player[32];
+	private Player[] players = new Player[(int)TeamsManager.ETeams.NumberOfTeams];
 
 	public override void Init()
 	{
@@ -93,7 +93,7 @@ public class PlayersManager : MonoSingleton<PlayersManager>
 		int headIndex = Random.Range(0, players[playerIndex].headsAnim.Length);
 		int pantsIndex = Random.Range(0, players[playerIndex].pantsAnim.Length);
 		int eyesIndex = Random.Range(0, players[playerIndex].eyesAnim.Length);
-		return new tk2dSpriteAnimation[5]
+		return new tk2dSpriteAnimation[(int)EPlayersParts.NumberOfParts]
 		{
 			players[playerIndex].shirtAnim[shirtIndex],
 			players[playerIndex].hairAnim[hairIndex],

@@ -125,7 +125,7 @@ public static class TeamsManager
     }
 
     /// <summary>
-    /// Group size; the draw arithmetic below writes the literal 4 instead of this constant.
+    /// Group size.
     /// </summary>
     private const int TEAMS_IN_GROUP = 4;
 
@@ -766,7 +766,7 @@ public static class TeamsManager
         // First team of the partner group plus an offset of 0..3. Example: player in C (2),
         // partner D (3) gives 12..15, Uruguay through Italy. Random.Range with int arguments
         // excludes the upper bound.
-        int randomTeam = (int)(opponentGroup) * 4 + UnityEngine.Random.Range(0, 4);
+        int randomTeam = (int)opponentGroup * TEAMS_IN_GROUP + UnityEngine.Random.Range(0, TEAMS_IN_GROUP);
 
         TeamsManager.ETeams newTeam = (TeamsManager.ETeams)(randomTeam);
         impossibleTeams[1] = newTeam;
@@ -820,7 +820,7 @@ public static class TeamsManager
 
         // The two opponent groups are adjacent, so eight consecutive indices cover both. Example:
         // opponents C and D start at 8, giving 8..15.
-        int randomTeam = (int)(opponentGroups[0]) * 4 + UnityEngine.Random.Range(0, 8);
+        int randomTeam = (int)opponentGroups[0] * TEAMS_IN_GROUP + UnityEngine.Random.Range(0, 8);
 
         TeamsManager.ETeams newTeam = (TeamsManager.ETeams)(randomTeam);
         impossibleTeams[2] = newTeam;
@@ -867,7 +867,7 @@ public static class TeamsManager
 
         // Sixteen consecutive indices span four adjacent groups. Example: opponents E..H start at
         // 16, giving 16..31.
-        int randomTeam = (int)(opponentGroups[0]) * 4 + UnityEngine.Random.Range(0, 16);
+        int randomTeam = (int)opponentGroups[0] * TEAMS_IN_GROUP + UnityEngine.Random.Range(0, 16);
 
         TeamsManager.ETeams newTeam = (TeamsManager.ETeams)(randomTeam);
         impossibleTeams[3] = newTeam;
@@ -883,10 +883,10 @@ public static class TeamsManager
     {
         // Sized 28 on the assumption that all four excluded entries are distinct team indices from
         // 0..31.
-        TeamsManager.ETeams[] possibleTeams = new TeamsManager.ETeams[32 - impossibleTeams.Length];
+        TeamsManager.ETeams[] possibleTeams = new TeamsManager.ETeams[(int)TeamsManager.ETeams.NumberOfTeams - impossibleTeams.Length];
 
         int counter = 0;
-        for (int teamIter = 0; teamIter < 32; teamIter++)
+        for (int teamIter = 0; teamIter < (int)TeamsManager.ETeams.NumberOfTeams; teamIter++)
         {
             bool isImposible = false;
             for (int impossibleTeamsIter = 0; impossibleTeamsIter < impossibleTeams.Length; impossibleTeamsIter++)
@@ -913,7 +913,7 @@ public static class TeamsManager
     /// </summary>
     private static TeamsManager.EGroups GetGroup(TeamsManager.ETeams team)
     {
-        int group = (int)(team) / 4;
+        int group = (int)team / TEAMS_IN_GROUP;
         return (TeamsManager.EGroups)(group);
     }
 }

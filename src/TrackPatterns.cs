@@ -30,7 +30,7 @@ public class DummyCenterSpawner : BasePatternSpawner
     {
         EnemyCarGenerator generator = MonoSingleton<EnemyCarGenerator>.Instance;
         float firstCarPos = lastY + generator.decisionDistance;
-        generator.SpawnCar(1, firstCarPos);
+        generator.SpawnCar(m_centerTrack, firstCarPos);
         yield return null;
     }
 
@@ -46,7 +46,7 @@ public class PatternCenterCenterSpawner : BasePatternSpawner
         EnemyCarGenerator generator = MonoSingleton<EnemyCarGenerator>.Instance;
 
         float firstCarPos = lastY + generator.GetRandomizedDecisionDistance();
-        generator.SpawnCar(1, firstCarPos);
+        generator.SpawnCar(m_centerTrack, firstCarPos);
         float secondCarPos = firstCarPos + generator.GetRandomizedDecisionDistance();
         float carSize = generator.carSize;
         generator.SpawnCarYRange(m_leftTrack, secondCarPos - carSize, secondCarPos + carSize);
@@ -66,7 +66,7 @@ public class PatternCenterLeftSpawner : BasePatternSpawner
         EnemyCarGenerator generator = MonoSingleton<EnemyCarGenerator>.Instance;
 
         float firstCarPos = lastY + generator.GetRandomizedDecisionDistance();
-        generator.SpawnCar(1, firstCarPos);
+        generator.SpawnCar(m_centerTrack, firstCarPos);
         // The side car lies between two car sizes past the last car and the centre car, leaving a
         // gap to pass.
         generator.SpawnCarYRange(m_rightTrack, lastY + generator.carSize * 2, firstCarPos);
@@ -148,7 +148,7 @@ public class PatternLeftRightSpawner : BasePatternSpawner
         float regularDecisionDistance = generator.decisionDistance;
         // The centre car is a quarter to a half decision distance behind the side car, forcing a
         // quick lane change.
-        generator.SpawnCarYRange(1, firstCarPos + regularDecisionDistance / 4, firstCarPos + regularDecisionDistance / 2);
+        generator.SpawnCarYRange(m_centerTrack, firstCarPos + regularDecisionDistance / 4, firstCarPos + regularDecisionDistance / 2);
         yield return null;
     }
 
