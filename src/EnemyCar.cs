@@ -101,7 +101,7 @@ public class EnemyCar : MonoBehaviour {
         return true;
     }
     protected void Update () {
-        float cubeY = m_transform.position.y;
+        float carY = m_transform.position.y;
         if (m_mode == Mode.Normal) {
 
             // After game over, normal cars that will run into the player sound brakes once;
@@ -133,7 +133,7 @@ public class EnemyCar : MonoBehaviour {
 
         // m_scored makes this fire once per spawn even though the car stays below bottomY; it is
         // set even outside Normal mode so a car never scores late.
-        if (!m_scored && cubeY < MonoSingleton<GameCameraInfo>.Instance.bottomY) {
+        if (!m_scored && carY < MonoSingleton<GameCameraInfo>.Instance.bottomY) {
             m_scored = true;
             if (MonoSingleton<GameController>.Instance.mode == GameController.Mode.Normal) {
                 MonoSingleton<GameController>.Instance.ScoredOneCar();
@@ -186,9 +186,9 @@ public class EnemyCar : MonoBehaviour {
     }
 
     void StopAnimation() {
-        foreach (var speriteAnimator in spriteAnimators) {
-            speriteAnimator.Stop();
-            speriteAnimator.SetFrame(1);
+        foreach (var spriteAnimator in spriteAnimators) {
+            spriteAnimator.Stop();
+            spriteAnimator.SetFrame(1);
         }
         if (m_shadow != null) {
             m_shadow.spriteAnimator.Stop();

@@ -138,10 +138,10 @@ public class Pool {
 	/// </summary>
 	public static void DespawnOrDelete( GameObject obj )
 	{
-    PoolDetector prefabKeepMe = obj.GetComponent<PoolDetector>();
-    if (prefabKeepMe != null)
+    PoolDetector detector = obj.GetComponent<PoolDetector>();
+    if (detector != null)
     {
-      prefabKeepMe.pool.Deactivate(prefabKeepMe);
+      detector.pool.Deactivate(detector);
     }
     else
     {

@@ -888,16 +888,16 @@ public static class TeamsManager
         int counter = 0;
         for (int teamIter = 0; teamIter < (int)TeamsManager.ETeams.NumberOfTeams; teamIter++)
         {
-            bool isImposible = false;
+            bool isImpossible = false;
             for (int impossibleTeamsIter = 0; impossibleTeamsIter < impossibleTeams.Length; impossibleTeamsIter++)
             {
                 // None is -1, which never equals a loop index, so an unset slot excludes nothing.
                 if (teamIter == (int)(impossibleTeams[impossibleTeamsIter]))
                 {
-                    isImposible = true;
+                    isImpossible = true;
                 }
             }
-            if (!isImposible)
+            if (!isImpossible)
             {
                 possibleTeams[counter] = (TeamsManager.ETeams)(teamIter);
                 counter++;

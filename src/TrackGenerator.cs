@@ -37,8 +37,8 @@ public class TrackGenerator : MonoSingleton<TrackGenerator>
 		m_screenHeightMeters = GameCameraInfo.Instance.PixelsToMeters(tk2dCamera.Instance.nativeResolutionHeight);
         // Enough tiles to cover one screen height plus six spare rows, so tiles still on screen
         // are not reused before they leave.
-        int number = (int)(m_screenHeightMeters / m_tileHeightMeters + 6);
-		m_trackTileCollection.AddPool(m_trackTilePrefab, number);
+        int tilesCount = (int)(m_screenHeightMeters / m_tileHeightMeters + 6);
+		m_trackTileCollection.AddPool(m_trackTilePrefab, tilesCount);
 
         OnReset();
     }

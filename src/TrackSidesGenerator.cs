@@ -116,8 +116,8 @@ public class TrackSidesGenerator : MonoSingleton<TrackSidesGenerator>
 		if(gameController.mode == GameController.Mode.NotStarted){
 			return;
 		}
-        float bottomY = GameCameraInfo.Instance.topY;
-        float minYToSpawn = bottomY + m_tileHeightMeters;
+        float topY = GameCameraInfo.Instance.topY;
+        float minYToSpawn = topY + m_tileHeightMeters;
         while (m_lastSpawnedY < minYToSpawn)
         {
 			// Checked per row, so a switch happens exactly at the row where the threshold is
