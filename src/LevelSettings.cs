@@ -49,7 +49,7 @@ public class LevelSettings : MonoSingleton<LevelSettings>
 		}
 		float laneWidth = MonoSingleton<GameCameraInfo>.Instance.PixelsToMeters(m_manualLaneWidthPixels);
 		LANE_POS[1] = 0f;
-		LANE_POS[0] = 0f - laneWidth;
+		LANE_POS[0] = -laneWidth;
 		LANE_POS[2] = laneWidth;
 		laneWidthMeters = laneWidth;
 	}

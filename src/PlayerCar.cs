@@ -124,7 +124,7 @@ public class PlayerCar : MonoSingleton<PlayerCar>
 		}
 		else
 		{
-			m_force.y = 0f - Mathf.Abs(m_force.y);
+			m_force.y = -Mathf.Abs(m_force.y);
 			m_rigidbody.fixedAngle = true;
 		}
 	}
@@ -157,7 +157,7 @@ public class PlayerCar : MonoSingleton<PlayerCar>
 	{
 		m_mode = Mode.Normal;
 		m_speed = m_startSpeed;
-		base.gameObject.SetActive(false);
+		gameObject.SetActive(false);
 		m_rigidbody.velocity = Vector2.zero;
 		// Undoes the heavier mass set by a crash.
 		m_rigidbody.mass = initialMass;
@@ -208,9 +208,9 @@ public class PlayerCar : MonoSingleton<PlayerCar>
 			}
 			// Negating both values turns a move to the left into a move to the right, then the
 			// result is negated back.
-			posX = 0f - posX;
-			ProcessUpdateMoveRight(ref posX, 0f - m_targetX);
-			posX = 0f - posX;
+			posX = -posX;
+			ProcessUpdateMoveRight(ref posX, -m_targetX);
+			posX = -posX;
 		}
 		else
 		{
@@ -236,7 +236,7 @@ public class PlayerCar : MonoSingleton<PlayerCar>
 			// The force acts at the front end, half of CAR_LENGTH (0.31 / 2) ahead of the pivot in
 			// local space.
 			Vector2 forcePosition = new Vector2(0f, CAR_LENGTH / 2f);
-			forcePosition = (Vector2)m_transform.TransformPoint(forcePosition);
+			forcePosition = m_transform.TransformPoint(forcePosition);
 			m_rigidbody.AddForceAtPosition(m_force, forcePosition);
 		}
 	}
@@ -276,7 +276,7 @@ public class PlayerCar : MonoSingleton<PlayerCar>
 	protected void OnCollisionEnter2D(Collision2D coll)
 	{
 		// Every collision is forwarded, even after a crash has already happened.
-		MonoSingleton<CollisionController>.Instance.OnCollision(base.gameObject, coll);
+		MonoSingleton<CollisionController>.Instance.OnCollision(gameObject, coll);
 		if (m_mode == Mode.Normal)
 		{
 			ContactPoint2D contactPoint = coll.contacts[0];
@@ -301,7 +301,7 @@ public class PlayerCar : MonoSingleton<PlayerCar>
 			// Activate is only valid after OnReset has brought back Normal mode.
 			throw new System.ApplicationException("Bad mode " + m_mode);
 		}
-		base.gameObject.SetActive(true);
+		gameObject.SetActive(true);
 		ActivateEngineAudio();
 	}
 
@@ -343,8 +343,7 @@ public class PlayerCar : MonoSingleton<PlayerCar>
 
 	private void PlayOrStopAnimation(bool play, string animationName)
 	{
-		tk2dSpriteAnimator[] animators = spriteAnimators;
-		foreach (tk2dSpriteAnimator animator in animators)
+		foreach (tk2dSpriteAnimator animator in spriteAnimators)
 		{
 			if (animator.gameObject.activeSelf)
 			{
@@ -372,8 +371,7 @@ public class PlayerCar : MonoSingleton<PlayerCar>
 
 	private void SwitchAnimationToForward()
 	{
-		tk2dSpriteAnimator[] animators = spriteAnimators;
-		foreach (tk2dSpriteAnimator animator in animators)
+		foreach (tk2dSpriteAnimator animator in spriteAnimators)
 		{
 			if (animator.gameObject.activeSelf)
 			{

@@ -12,7 +12,7 @@ public class PoolCollection : MonoBehaviour {
 	void Awake()
 	{
     // Registers under the GameObject name. Dictionary.Add throws if two collections share a name.
-    PoolManager.poolCollections.Add(base.name, this);
+    PoolManager.poolCollections.Add(name, this);
     foreach (Pool myPool in pools)
     {
       // The container and owner must be set before preloading, so preloaded instances are parented

@@ -40,7 +40,7 @@ public class ResettableObject : MonoBehaviour
 			m_localPosition = transform.localPosition;
 			m_localRotation = transform.localRotation;
 			m_localScale = transform.localScale;
-			m_initialActiveState = base.gameObject.activeSelf;
+			m_initialActiveState = gameObject.activeSelf;
 			m_initialParent = transform.parent;
 		}
 	}
@@ -66,7 +66,7 @@ public class ResettableObject : MonoBehaviour
 		}
 		if (resetActiveState)
 		{
-			base.gameObject.SetActive(m_initialActiveState);
+			gameObject.SetActive(m_initialActiveState);
 		}
 		// With no callback name set, the reset stops here.
 		if (string.IsNullOrEmpty(OnResetCallbackName))
@@ -75,7 +75,7 @@ public class ResettableObject : MonoBehaviour
 		}
 		if (OnResetCallbackTaget == null)
 		{
-			OnResetCallbackTaget = base.gameObject;
+			OnResetCallbackTaget = gameObject;
 		}
 		bool activeSelf = OnResetCallbackTaget.activeSelf;
 		// SendMessage does not reach an inactive object, so the target is switched on for the call
@@ -84,7 +84,7 @@ public class ResettableObject : MonoBehaviour
 		{
 			OnResetCallbackTaget.SetActive(true);
 		}
-		OnResetCallbackTaget.SendMessage(OnResetCallbackName, base.gameObject);
+		OnResetCallbackTaget.SendMessage(OnResetCallbackName, gameObject);
 		if (!activeSelf)
 		{
 			OnResetCallbackTaget.SetActive(false);
@@ -97,7 +97,7 @@ public class ResettableObject : MonoBehaviour
 		{
 			throw new System.ApplicationException("Not inited!");
 		}
-		base.gameObject.SetActive(false);
+		gameObject.SetActive(false);
 	}
 
 	public static void DisableObject(GameObject obj)

@@ -11,8 +11,7 @@ public static class TextFormatting
 
   public static string FormatIntValueToText(int value)
   {
-    string result = string.Format("{0:N0}", value);
-    return result;
+    return string.Format("{0:N0}", value);
 	}
 
   public static string FormatBigIntValueToText(int value)
@@ -21,11 +20,11 @@ public static class TextFormatting
     // follows the current culture.
     if (value >= 1000000)
     {
-      return string.Format("{0:N0}", Mathf.RoundToInt(((float)value / 1000000.0f))) + MILLIONS_ADDITION;
+      return string.Format("{0:N0}", Mathf.RoundToInt(value / 1000000.0f)) + MILLIONS_ADDITION;
     }
     else if (value >= 10000)
     {
-      return string.Format("{0:N0}", Mathf.RoundToInt(((float)value / 1000.0f))) + THOUSANDS_ADDITION;
+      return string.Format("{0:N0}", Mathf.RoundToInt(value / 1000.0f)) + THOUSANDS_ADDITION;
     }
 
     return string.Format("{0:N0}", value);

@@ -39,7 +39,6 @@ public class TrackTile : MonoBehaviour
 	public float GetTileHeight()
     {
         tk2dSprite sprite = GetComponent<tk2dSprite>();
-		float height = sprite.GetBounds().size.y;
-        return height;
+		return sprite.GetBounds().size.y;
     }
 }
